@@ -173,7 +173,7 @@ public class Car : MonoBehaviour
 		 			steeringInput += Time.deltaTime * -steeringInputIncr*2;
 			}
 		}
-		else if(PlayerPrefs.GetInt("drivecontrol")==0 || PlayerPrefs.GetInt("drivecontrol")==1)
+		else if(PlayerPrefs.GetInt("control")==0 || PlayerPrefs.GetInt("control")==1)
 		{
 
 	// Outside ±0.5 the last value holds; ×2.5 maps ±0.4 to ±1.

@@ -193,7 +193,7 @@ public class GamePlay : MonoBehaviour
 				int mnumber = PlayerPrefs.GetInt("music");
 				musictext[mnumber].color = Color.yellow;
 			}
-			else if(PlayerPrefs.GetInt("ismucis")==0)
+			else if(PlayerPrefs.GetInt("ismusic")==0)
 			{
 				btnMusicofftext.color = Color.yellow;
 			}
@@ -577,8 +577,8 @@ public class GamePlay : MonoBehaviour
 	{
 		Transform cartran = smcar.transform;
 		smcar.SetActive(false);
-		// Quaternion x and y are components, not Euler angles.
-		smcar.transform.rotation = Quaternion.Euler(cartran.rotation.x,cartran.rotation.y,0);
+		// Keeps the car's pitch and heading and clears its roll.
+		smcar.transform.rotation = Quaternion.Euler(cartran.eulerAngles.x,cartran.eulerAngles.y,0);
 		smcar.SetActive(true);
 
 	}

@@ -195,7 +195,7 @@ public class Menu : MonoBehaviour
                 int musicindex = PlayerPrefs.GetInt("music");
                 musictext[musicindex].color = Color.yellow;
             }
-            else if (PlayerPrefs.GetInt("ismucis") == 0)
+            else if (PlayerPrefs.GetInt("ismusic") == 0)
             {
                 btnMusicofftext.color = Color.yellow;
             }
@@ -256,7 +256,7 @@ public class Menu : MonoBehaviour
         {
             btnMusicofftext.color = Color.white;
         }
-        else if (PlayerPrefs.GetInt("ismucis") == 0)
+        else if (PlayerPrefs.GetInt("ismusic") == 0)
         {
             btnMusicofftext.color = Color.yellow;
         }

@@ -4,7 +4,7 @@ public class BMpause : MonoBehaviour {
 	private Car objcar;
 	// Use this for initialization
 	void Start () {
-	objcar = GameObject.Find("sm1").GetComponent<Car>();
+	objcar = GameObject.Find("player"+PlayerPrefs.GetInt("playercar")).GetComponent<Car>();
 	}
 	
 	// Update is called once per frame
