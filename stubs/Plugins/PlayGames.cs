@@ -23,7 +23,7 @@ namespace GooglePlayGames
 		}
 
 		public static bool DebugLogEnabled;
-		static readonly PlayGamesPlatform instance = new PlayGamesPlatform();
+		static PlayGamesPlatform instance = new PlayGamesPlatform();
 		readonly LocalUser user = new LocalUser();
 		readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
