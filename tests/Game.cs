@@ -85,7 +85,7 @@ public static class Game
 	public static string Text(string path) { return Find(path).GetComponent<TextMesh>().text; }
 	public static bool Active(string path) { return Find(path).activeInHierarchy; }
 	public static Vector3 Local(string path) { return Find(path).transform.localPosition; }
-	public static GameObject Car { get { return Find("player" + PlayerPrefs.GetInt("playercar")); } }
+	public static GameObject Player { get { return Find("player" + PlayerPrefs.GetInt("playercar")); } }
 
 	/// <summary>What the game and its services printed since the last call.</summary>
 	public static string Printed()
