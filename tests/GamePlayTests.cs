@@ -76,6 +76,10 @@ public class GamePlayTests
 		Assert.True(Player.transform.position.z > 2);
 		Assert.True(Player.transform.position.x > 0.5f);
 		Assert.True(Player.GetComponent<Car>().steeringInput > 0.7f);
+		Application.platform = RuntimePlatform.OSXEditor;
+		Engine.SetKey(KeyCode.LeftArrow, true);
+		Wait(0.1f);
+		Assert.Equal(-1, Player.GetComponent<Car>().steeringInput);
 	}
 
 	[Fact]
