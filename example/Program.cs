@@ -26,7 +26,7 @@ static class Program
 			string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			try
 			{
-				if (words.Length > 0) Command(words);
+				if (words.Length > 0) Command(words, line.Trim().Substring(words[0].Length).Trim());
 			}
 			catch (FormatException)
 			{
@@ -48,18 +48,18 @@ static class Program
 		return go;
 	}
 
-	static void Command(string[] w)
+	static void Command(string[] w, string rest)
 	{
 		string arg = w.Length > 1 ? w[1] : null;
 		GameObject go;
-		switch (w.Length == 1 || w[0] == "show" ? w[0] + "/" + w.Length : w[0])
+		switch (w.Length == 1 || w[0] == "show" ? w[0] + "/" + Math.Min(w.Length, 2) : w[0])
 		{
 			case "tap":
 			case "down":
 			case "up":
-				if ((go = Resolve(arg)) == null) return;
+				if ((go = Resolve(rest)) == null) return;
 				if (w[0] != "up" && !Engine.TouchDown(go) || w[0] != "down" && !Engine.TouchUp(go))
-					Console.WriteLine(arg + " can't be touched now");
+					Console.WriteLine(rest + " can't be touched now");
 				Run(1);
 				break;
 			case "key":
@@ -86,9 +86,9 @@ static class Program
 				}
 				break;
 			case "show/2":
-				if ((go = Resolve(arg)) == null) return;
+				if ((go = Resolve(rest)) == null) return;
 				Console.WriteLine(Path(go) + (go.activeInHierarchy ? " active" : " inactive") + ", position " + go.transform.position
-					+ ", local " + go.transform.localPosition);
+					+ ", local " + go.transform.localPosition + ", rotation " + go.transform.eulerAngles);
 				if (go.GetComponent<TextMesh>() != null)
 					Console.WriteLine("  text \"" + go.GetComponent<TextMesh>().text.Replace("\n", " | ") + "\", colour " + go.GetComponent<TextMesh>().color);
 				if (go.guiText != null) Console.WriteLine("  text \"" + go.guiText.text + "\"");
