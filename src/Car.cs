@@ -332,6 +332,8 @@ public class Car : MonoBehaviour
 	
 public void blast()
 	{
+		if(GamePlay.gameOver)
+			return;
 		objGame.LevelFail();
 		GamePlay.gameOver=true;
 		// Rigidbodies go on before unparenting so each wheel falls free.

@@ -19,6 +19,10 @@ public class FPSCounter : MonoBehaviour {
 	/// Completed intervals; HasFPS needs three before trusting the reading.
 	/// </summary>
 	private int gotIntervals = 0;
+	/// <summary>
+	/// Set by the first Update, which runs in Start's frame and only takes the sample.
+	/// </summary>
+	private bool sampled = false;
 
 	// Use this for initialization
 	void Start () {
@@ -38,6 +42,7 @@ public class FPSCounter : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		if(!sampled) { sampled = true; lastSample = Time.realtimeSinceStartup; return; }
 		// Count frames
 		frames++;
 

@@ -80,6 +80,8 @@ public class GamePlay : MonoBehaviour
 	void Start ()
 	{
 		gameOver = false;
+		// The scene starts with the follow camera, so btnCamera's first tap mounts it.
+		PlayerPrefs.SetInt("playercam",0);
 		foreach (ObserverCollider col in btnColliders)
 		{
 			// Buttons for driving and the HUD; openPopup disables these while settings is open.

@@ -25,9 +25,11 @@ public class SmoothFollow : MonoBehaviour
 
     void LateUpdate()
     {
-        // Steering input turns the aim by up to turnFromInput degrees, 45 by default.
-        float wantedRotationAngle = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y;
+        // A car standing still has no direction of travel, so the aim keeps to its heading.
+        Vector3 travel = new Vector3(target.rigidbody.velocity.x, 0, target.rigidbody.velocity.z);
+        float wantedRotationAngle = travel.magnitude == 0 ? target.eulerAngles.y : Quaternion.LookRotation(travel).eulerAngles.y;
 
+        // Steering input turns the aim by up to turnFromInput degrees, 45 by default.
         wantedRotationAngle += Input.GetAxis("Horizontal") * turnFromInput;
 
 

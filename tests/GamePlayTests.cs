@@ -148,7 +148,7 @@ public class GamePlayTests
 	[Fact]
 	public void G5_CameraSwitchesBetweenChaseAndMounted()
 	{
-		Drive();
+		Drive(0, ("playercam", 1));
 		Tap("btnCamera");
 		GameObject cam = Find("mainCamera");
 		Assert.Same(Player.transform, cam.transform.parent);
@@ -296,6 +296,10 @@ public class GamePlayTests
 	public void G12_G13_CamerasFollowAndFpsShows()
 	{
 		Drive();
+		Player.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Wait(1);
+		Assert.True(Find("mainCamera").transform.position.x < -9);
+		Player.transform.rotation = Quaternion.identity;
 		Down("btnAcce");
 		Wait(3);
 		Vector3 car = Player.transform.position;
