@@ -73,8 +73,8 @@ public class Car : MonoBehaviour
 	void  Start()
 	{	
 		nos=true;
-		boostActive30=false;;
-		boostActive50=false;;
+		boostActive30=false;
+		boostActive50=false;
 		rigidbody.centerOfMass = centerOfMass;
 		
 		if (frontWheelDrive) 		
@@ -242,20 +242,18 @@ public class Car : MonoBehaviour
 		if (frontWheelSteering)
 		{
 		
-		    Transform _wheel = wheelFL;
 	        // x = input·angle/90, z = 1-|x|: input 1 at angle 45 gives 45°, but half input gives
 	        // 18°, not 22.5°.
-	        _rot = Quaternion.LookRotation(new Vector3(steeringInput * (steeringAngle / 90), 0, 1 + -1 * Mathf.Abs(steeringInput * (steeringAngle / 90))));
+	        _rot = Quaternion.LookRotation(new Vector3(steeringInput * (steeringAngle / 90), 0, 1 - Mathf.Abs(steeringInput * (steeringAngle / 90))));
 		 	wheelFR.localRotation= _rot;
-	        _wheel.localRotation= _rot;
+	        wheelFL.localRotation= _rot;
 	 	}
 	 	
 	    if (rearWheelSteering)
 	    {
-		    Transform _wheel = wheelBL;
-	        _rot = Quaternion.LookRotation(new Vector3(-steeringInput * (steeringAngle / 90), 0, 1 + -1 * Mathf.Abs(steeringInput * (steeringAngle / 90))));
+	        _rot = Quaternion.LookRotation(new Vector3(-steeringInput * (steeringAngle / 90), 0, 1 - Mathf.Abs(steeringInput * (steeringAngle / 90))));
 	 		wheelBR.localRotation= _rot;
-	        _wheel.localRotation= _rot;   
+	        wheelBL.localRotation= _rot;   
 		}
 		}
         #endregion

@@ -66,7 +66,7 @@ public class Wheel : MonoBehaviour {
             // at the wheel's origin. Range 0.15 and radius 0.6 with a hit at 0.45 give 0.6, then 1
             // - 0.6 = 0.4 compression.
             float wheelSpringCompressionFactor = hit.distance / (suspensionRange + wheelRadius);
-            wheelSpringCompressionFactor = -wheelSpringCompressionFactor + 1;
+            wheelSpringCompressionFactor = 1 - wheelSpringCompressionFactor;
             Vector3 suspensionForcePosition = -down * wheelSpringCompressionFactor * suspensionForce;
             Vector3 suspensionDampForce = transform.InverseTransformDirection(pointVelocity);
             // Only the local up/down velocity is kept, so the damper resists bouncing and not
@@ -81,12 +81,12 @@ public class Wheel : MonoBehaviour {
             float xForceToUse = Mathf.Lerp(forwardFriction, forwardSlipFriction, forwardSlip * forwardSlip);
             // At compressionFrictionFactor 0.7, 70% of the grip scales with compression, so a
             // lightly loaded wheel grips less.
-            xForceToUse = Mathf.Lerp(xForceToUse, xForceToUse * wheelSpringCompressionFactor * 1, compressionFrictionFactor);
+            xForceToUse = Mathf.Lerp(xForceToUse, xForceToUse * wheelSpringCompressionFactor, compressionFrictionFactor);
             if (frictionSmoothing > 0)
             {
                 // Eases toward the new grip over about frictionSmoothing seconds; the else branch
                 // avoids dividing by zero or a negative value.
-                usedForwardFriction = Mathf.Lerp(usedForwardFriction, xForceToUse, UnityEngine.Time.fixedDeltaTime / frictionSmoothing);
+                usedForwardFriction = Mathf.Lerp(usedForwardFriction, xForceToUse, Time.fixedDeltaTime / frictionSmoothing);
             }
             else
             {
@@ -103,10 +103,10 @@ public class Wheel : MonoBehaviour {
 
             float vel = transform.InverseTransformDirection(pointVelocity).x;
             float sideForceToUse = Mathf.Lerp(sidewaysFriction, sidewaysSlipFriction, sideSlip * sideSlip);
-            sideForceToUse = Mathf.Lerp(sideForceToUse, sideForceToUse * wheelSpringCompressionFactor * 1, compressionFrictionFactor);
+            sideForceToUse = Mathf.Lerp(sideForceToUse, sideForceToUse * wheelSpringCompressionFactor, compressionFrictionFactor);
             if (frictionSmoothing > 0)
             {
-                usedSideFriction = Mathf.Lerp(usedSideFriction, sideForceToUse, UnityEngine.Time.fixedDeltaTime / frictionSmoothing);
+                usedSideFriction = Mathf.Lerp(usedSideFriction, sideForceToUse, Time.fixedDeltaTime / frictionSmoothing);
             }
             else
             {
@@ -148,6 +148,6 @@ public class Wheel : MonoBehaviour {
 
         // Degrees per step: speed 10 on a 3.77 circumference wheel turns about 955 degrees per
         // second.
-        graphic.transform.Rotate((360 * (speed / wheelCircumference)) * Time.fixedDeltaTime, 0, 0);
+        graphic.Rotate((360 * (speed / wheelCircumference)) * Time.fixedDeltaTime, 0, 0);
     }
 }
