@@ -67,14 +67,9 @@ public class CommonFunc: MonoBehaviour {
 	
 	public static bool CheckInternetConnection()
 	{
-		bool flag = false;
 		// Only a network route is checked, so a value of true does not prove the internet is
 		// reachable.
-		if(Application.internetReachability==NetworkReachability.ReachableViaLocalAreaNetwork||Application.internetReachability==NetworkReachability.ReachableViaCarrierDataNetwork)
-		{
-			flag = true;
-		}
-		return flag;
+		return Application.internetReachability==NetworkReachability.ReachableViaLocalAreaNetwork||Application.internetReachability==NetworkReachability.ReachableViaCarrierDataNetwork;
 	}
 	
 	/// <summary>

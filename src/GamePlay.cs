@@ -76,7 +76,7 @@ public class GamePlay : MonoBehaviour
 		Playercars[PlayerPrefs.GetInt("playercar")].SetActive(true);
 	}
 
-	// Use this for initializationc
+	// Use this for initialization
 	void Start ()
 	{
 		gameOver = false;
