@@ -184,8 +184,8 @@ public static class Scenes
 		RotateObject turn = turntable.AddComponent<RotateObject> ();
 		turn.rotationSpeed = 20;
 		turn.rotaionAxis = "y";
-		menu.cars = new GameObject[5];
-		for (int i = 0; i < 5; i++) {
+		menu.cars = new GameObject[CommonFunc.totalcars];
+		for (int i = 0; i < CommonFunc.totalcars; i++) {
 			menu.cars [i] = hidden (obj ("car" + i, turntable));
 		}
 
@@ -208,8 +208,8 @@ public static class Scenes
 		LevelSelection ls = cam.AddComponent<LevelSelection> ();
 		ls.sndBtn = sound (obj ("sndBtn", null), "click");
 		ls.levelObj = obj ("levelObj", null);
-		ls.levels = new GameObject[20];
-		for (int i = 0; i < 20; i++) {
+		ls.levels = new GameObject[CommonFunc.totallevels];
+		for (int i = 0; i < CommonFunc.totallevels; i++) {
 			// Ten a page, the second page 18 to the right.
 			GameObject lv = button (i.ToString (), ls.levelObj, (i / 10) * 18 + (i % 5) * 3 - 6, 1.5f - ((i % 10) / 5) * 3, btns, "level");
 			text ("earnValue", lv, "", 0, -0.8f);
@@ -295,13 +295,13 @@ public static class Scenes
 		}
 		gp.loadingPop = hidden (obj ("loadingPop", gui));
 
-		gp.levels = new GameObject[20];
-		for (int i = 0; i < 20; i++) {
+		gp.levels = new GameObject[CommonFunc.totallevels];
+		for (int i = 0; i < CommonFunc.totallevels; i++) {
 			gp.levels [i] = course (i);
 		}
-		gp.Playercars = new GameObject[5];
-		gp.carCamera = new GameObject[5];
-		for (int i = 0; i < 5; i++) {
+		gp.Playercars = new GameObject[CommonFunc.totalcars];
+		gp.carCamera = new GameObject[CommonFunc.totalcars];
+		for (int i = 0; i < CommonFunc.totalcars; i++) {
 			gp.Playercars [i] = car (i);
 			gp.carCamera [i] = obj ("carCamera" + i, null, 0, 1.4f, 0.2f);
 			gp.carCamera [i].transform.localEulerAngles = new Vector3 (5, 0, 0);
